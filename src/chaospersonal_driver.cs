@@ -396,7 +396,7 @@ public class chaospersonal_driver : Script
                 else { tpd = 0; }
                 // Levels 1 to 4 keep the driving-style flag 319. Only index 4 (speed 50.0)
                 // switches to 262444, which is shown as Crazy Mode.
-                if (the_driver <= 3)
+                if (the_driver - tpd <= 3)
                 {
                     // the_driver was already raised after the last set_driver press, so the_driver
                     // - tpd is the index of the level now in use. After the first press the_driver
@@ -840,135 +840,138 @@ public class chaospersonal_driver : Script
                                 Script.Wait(10);
                                 actions[i] = temp_p21;
                                 Script.Wait(10);
-                                // The previous driver loses its driving task and gets the same
-                                // group, health and weapon setup as a spawned companion.
-                                actions[i].Task.ClearAll();
                                 int playerGroupId = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player.Character.Handle);   // playergroup holen
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, actions[i].Handle, playerGroupId);   //zum Team hinzufügen
-                                Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, actions[i].Handle, true); // verlässt die Gruppe nicht
-                                if (Game.Player.Character.IsInCombat)
+                                // The previous driver, where there was one, loses its driving task and
+                                // gets the same group, health and weapon setup as a spawned companion.
+                                if (actions[i] != null)
                                 {
-                                    Function.Call(Hash.TASK_COMBAT_HATED_TARGETS_IN_AREA, actions[i], 50000, 0);
-                                }
-                                Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, actions[i], true);
-                                actions[i].Armor = 500;
-                                actions[i].MaxHealth = 500;
-                                actions[i].Health = 500;
-                                int weapon_select = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 36);
+                                    actions[i].Task.ClearAll();
+                                    Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, actions[i].Handle, playerGroupId);   //zum Team hinzufügen
+                                    Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, actions[i].Handle, true); // verlässt die Gruppe nicht
+                                    if (Game.Player.Character.IsInCombat)
+                                    {
+                                        Function.Call(Hash.TASK_COMBAT_HATED_TARGETS_IN_AREA, actions[i], 50000, 0);
+                                    }
+                                    Function.Call(Hash.SET_PED_CAN_SWITCH_WEAPON, actions[i], true);
+                                    actions[i].Armor = 500;
+                                    actions[i].MaxHealth = 500;
+                                    actions[i].Health = 500;
+                                    int weapon_select = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 36);
 
-                                switch (weapon_select)  //select Random Weapon
-                                {
-                                    case 0:
-                                        actions[i].Weapons.Give(WeaponHash.AdvancedRifle, 1000, true, true);
-                                        break;
-                                    case 1:
-                                        actions[i].Weapons.Give(WeaponHash.APPistol, 1000, true, true);
-                                        break;
-                                    case 2:
-                                        actions[i].Weapons.Give(WeaponHash.AssaultRifle, 1000, true, true);
-                                        break;
-                                    case 3:
-                                        actions[i].Weapons.Give(WeaponHash.AssaultShotgun, 1000, true, true);
-                                        break;
-                                    case 4:
-                                        actions[i].Weapons.Give(WeaponHash.AssaultSMG, 1000, true, true);
-                                        break;
-                                    case 5:
-                                        actions[i].Weapons.Give(WeaponHash.BullpupRifle, 1000, true, true);
-                                        break;
-                                    case 6:
-                                        actions[i].Weapons.Give(WeaponHash.BullpupShotgun, 1000, true, true);
-                                        break;
-                                    case 7:
-                                        actions[i].Weapons.Give(WeaponHash.CarbineRifle, 1000, true, true);
-                                        break;
-                                    case 8:
-                                        actions[i].Weapons.Give(WeaponHash.CombatMG, 1000, true, true);
-                                        break;
-                                    case 9:
-                                        actions[i].Weapons.Give(WeaponHash.CombatPDW, 1000, true, true);
-                                        break;
-                                    case 10:
-                                        actions[i].Weapons.Give(WeaponHash.CombatPistol, 1000, true, true);
-                                        break;
-                                    case 11:
-                                        actions[i].Weapons.Give(WeaponHash.GrenadeLauncher, 1000, true, true);
-                                        break;
-                                    case 12:
-                                        actions[i].Weapons.Give(WeaponHash.Gusenberg, 1000, true, true);
-                                        break;
-                                    case 13:
-                                        actions[i].Weapons.Give(WeaponHash.HeavyPistol, 1000, true, true);
-                                        break;
-                                    case 14:
-                                        actions[i].Weapons.Give(WeaponHash.HeavyShotgun, 1000, true, true);
-                                        break;
-                                    case 15:
-                                        actions[i].Weapons.Give(WeaponHash.HeavySniper, 1000, true, true);
-                                        break;
-                                    case 16:
-                                        actions[i].Weapons.Give(WeaponHash.HomingLauncher, 1000, true, true);
-                                        break;
-                                    case 17:
-                                        actions[i].Weapons.Give(WeaponHash.MarksmanPistol, 1000, true, true);
-                                        break;
-                                    case 18:
-                                        actions[i].Weapons.Give(WeaponHash.MarksmanRifle, 1000, true, true);
-                                        break;
-                                    case 19:
-                                        actions[i].Weapons.Give(WeaponHash.MG, 1000, true, true);
-                                        break;
-                                    case 20:
-                                        actions[i].Weapons.Give(WeaponHash.MicroSMG, 1000, true, true);
-                                        break;
-                                    case 21:
-                                        actions[i].Weapons.Give(WeaponHash.Minigun, 1000, true, true);
-                                        break;
-                                    case 22:
-                                        actions[i].Weapons.Give(WeaponHash.Molotov, 1000, true, true);
-                                        break;
-                                    case 23:
-                                        actions[i].Weapons.Give(WeaponHash.Musket, 1000, true, true);
-                                        break;
-                                    case 24:
-                                        actions[i].Weapons.Give(WeaponHash.Pistol, 1000, true, true);
-                                        break;
-                                    case 25:
-                                        actions[i].Weapons.Give(WeaponHash.Pistol50, 1000, true, true);
-                                        break;
-                                    case 26:
-                                        actions[i].Weapons.Give(WeaponHash.PumpShotgun, 1000, true, true);
-                                        break;
-                                    case 27:
-                                        actions[i].Weapons.Give(WeaponHash.Railgun, 1000, true, true);
-                                        break;
-                                    case 28:
-                                        actions[i].Weapons.Give(WeaponHash.RPG, 1000, true, true);
-                                        break;
-                                    case 29:
-                                        actions[i].Weapons.Give(WeaponHash.SawnOffShotgun, 1000, true, true);
-                                        break;
-                                    case 30:
-                                        actions[i].Weapons.Give(WeaponHash.SMG, 1000, true, true);
-                                        break;
-                                    case 31:
-                                        actions[i].Weapons.Give(WeaponHash.SniperRifle, 1000, true, true);
-                                        break;
-                                    case 32:
-                                        actions[i].Weapons.Give(WeaponHash.SNSPistol, 1000, true, true);
-                                        break;
-                                    case 33:
-                                        actions[i].Weapons.Give(WeaponHash.SpecialCarbine, 1000, true, true);
-                                        break;
-                                    case 34:
-                                        actions[i].Weapons.Give(WeaponHash.StunGun, 1000, true, true);
-                                        break;
-                                    case 35:
-                                        actions[i].Weapons.Give(WeaponHash.VintagePistol, 1000, true, true);
-                                        break;
-                                    default:
-                                        actions[i].Weapons.Give(WeaponHash.Pistol, 1000, true, true);
-                                        break;
+                                    switch (weapon_select)  //select Random Weapon
+                                    {
+                                        case 0:
+                                            actions[i].Weapons.Give(WeaponHash.AdvancedRifle, 1000, true, true);
+                                            break;
+                                        case 1:
+                                            actions[i].Weapons.Give(WeaponHash.APPistol, 1000, true, true);
+                                            break;
+                                        case 2:
+                                            actions[i].Weapons.Give(WeaponHash.AssaultRifle, 1000, true, true);
+                                            break;
+                                        case 3:
+                                            actions[i].Weapons.Give(WeaponHash.AssaultShotgun, 1000, true, true);
+                                            break;
+                                        case 4:
+                                            actions[i].Weapons.Give(WeaponHash.AssaultSMG, 1000, true, true);
+                                            break;
+                                        case 5:
+                                            actions[i].Weapons.Give(WeaponHash.BullpupRifle, 1000, true, true);
+                                            break;
+                                        case 6:
+                                            actions[i].Weapons.Give(WeaponHash.BullpupShotgun, 1000, true, true);
+                                            break;
+                                        case 7:
+                                            actions[i].Weapons.Give(WeaponHash.CarbineRifle, 1000, true, true);
+                                            break;
+                                        case 8:
+                                            actions[i].Weapons.Give(WeaponHash.CombatMG, 1000, true, true);
+                                            break;
+                                        case 9:
+                                            actions[i].Weapons.Give(WeaponHash.CombatPDW, 1000, true, true);
+                                            break;
+                                        case 10:
+                                            actions[i].Weapons.Give(WeaponHash.CombatPistol, 1000, true, true);
+                                            break;
+                                        case 11:
+                                            actions[i].Weapons.Give(WeaponHash.GrenadeLauncher, 1000, true, true);
+                                            break;
+                                        case 12:
+                                            actions[i].Weapons.Give(WeaponHash.Gusenberg, 1000, true, true);
+                                            break;
+                                        case 13:
+                                            actions[i].Weapons.Give(WeaponHash.HeavyPistol, 1000, true, true);
+                                            break;
+                                        case 14:
+                                            actions[i].Weapons.Give(WeaponHash.HeavyShotgun, 1000, true, true);
+                                            break;
+                                        case 15:
+                                            actions[i].Weapons.Give(WeaponHash.HeavySniper, 1000, true, true);
+                                            break;
+                                        case 16:
+                                            actions[i].Weapons.Give(WeaponHash.HomingLauncher, 1000, true, true);
+                                            break;
+                                        case 17:
+                                            actions[i].Weapons.Give(WeaponHash.MarksmanPistol, 1000, true, true);
+                                            break;
+                                        case 18:
+                                            actions[i].Weapons.Give(WeaponHash.MarksmanRifle, 1000, true, true);
+                                            break;
+                                        case 19:
+                                            actions[i].Weapons.Give(WeaponHash.MG, 1000, true, true);
+                                            break;
+                                        case 20:
+                                            actions[i].Weapons.Give(WeaponHash.MicroSMG, 1000, true, true);
+                                            break;
+                                        case 21:
+                                            actions[i].Weapons.Give(WeaponHash.Minigun, 1000, true, true);
+                                            break;
+                                        case 22:
+                                            actions[i].Weapons.Give(WeaponHash.Molotov, 1000, true, true);
+                                            break;
+                                        case 23:
+                                            actions[i].Weapons.Give(WeaponHash.Musket, 1000, true, true);
+                                            break;
+                                        case 24:
+                                            actions[i].Weapons.Give(WeaponHash.Pistol, 1000, true, true);
+                                            break;
+                                        case 25:
+                                            actions[i].Weapons.Give(WeaponHash.Pistol50, 1000, true, true);
+                                            break;
+                                        case 26:
+                                            actions[i].Weapons.Give(WeaponHash.PumpShotgun, 1000, true, true);
+                                            break;
+                                        case 27:
+                                            actions[i].Weapons.Give(WeaponHash.Railgun, 1000, true, true);
+                                            break;
+                                        case 28:
+                                            actions[i].Weapons.Give(WeaponHash.RPG, 1000, true, true);
+                                            break;
+                                        case 29:
+                                            actions[i].Weapons.Give(WeaponHash.SawnOffShotgun, 1000, true, true);
+                                            break;
+                                        case 30:
+                                            actions[i].Weapons.Give(WeaponHash.SMG, 1000, true, true);
+                                            break;
+                                        case 31:
+                                            actions[i].Weapons.Give(WeaponHash.SniperRifle, 1000, true, true);
+                                            break;
+                                        case 32:
+                                            actions[i].Weapons.Give(WeaponHash.SNSPistol, 1000, true, true);
+                                            break;
+                                        case 33:
+                                            actions[i].Weapons.Give(WeaponHash.SpecialCarbine, 1000, true, true);
+                                            break;
+                                        case 34:
+                                            actions[i].Weapons.Give(WeaponHash.StunGun, 1000, true, true);
+                                            break;
+                                        case 35:
+                                            actions[i].Weapons.Give(WeaponHash.VintagePistol, 1000, true, true);
+                                            break;
+                                        default:
+                                            actions[i].Weapons.Give(WeaponHash.Pistol, 1000, true, true);
+                                            break;
+                                    }
                                 }
 
                                 fahrer.Task.ClearAll();
@@ -977,7 +980,7 @@ public class chaospersonal_driver : Script
                                 // the_driver once a level is active.
                                 int tpd = 0;
                                 if (the_driver > 0) { tpd = 1; }
-                                if (the_driver <= 3)
+                                if (the_driver - tpd <= 3)
                                 {
                                     Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver-tpd], 319);
                                 }
@@ -1067,10 +1070,10 @@ public class chaospersonal_driver : Script
                 }
                 if (seat_index == -1)
                 {
-                    // The loop stops before maxSeats, so the last passenger seat is never chosen
-                    // here. Once seat_index is set, the check on seat_index == -1 keeps later free
-                    // seats from being used.
-                    for (int i = 0; i < maxSeats; i++)
+                    // The loop runs up to maxSeats, so every passenger seat can be chosen. Once
+                    // seat_index is set, the check on seat_index == -1 keeps later free seats from
+                    // being used.
+                    for (int i = 0; i <= maxSeats; i++)
                     {
                         if (Function.Call<bool>(Hash.IS_VEHICLE_SEAT_FREE, Game.Player.Character.CurrentVehicle, i) && seat_index == -1)
                         {
