@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using GTA;
 using GTA.Math;
@@ -37,15 +38,129 @@ public class DriverTests
     }
 
     [Fact]
-    public void SetDriverFirstPressGivesADriverAtTheFirstLevel()
+    public void KeyBindingsComeFromTheIniOnTheFirstPress()
+    {
+        string ini = Path.Combine(Application.StartupPath, "scripts", "personal_driver.ini");
+        string shipped = File.ReadAllText(ini);
+        try
+        {
+            File.Delete(ini);
+            Assert.Throws<FileNotFoundException>(() => Press(Keys.T));
+            File.WriteAllText(ini, "[keys]\nset _driver = K\n");
+            Press(Keys.T);
+            Assert.Equal(player, car.GetPedOnSeat(-1));
+            Press(Keys.K);
+            Assert.Equal(player, car.GetPedOnSeat(0));
+        }
+        finally
+        {
+            File.WriteAllText(ini, shipped);
+        }
+    }
+
+    [Fact]
+    public void SetDriverRaisesTheLevelThenGivesTheWheelBack()
     {
         Press(Keys.T);
         Ped driver = car.GetPedOnSeat(-1);
-        Assert.Equal(car, player.CurrentVehicle);
         Assert.Equal(player, car.GetPedOnSeat(0));
-        Assert.Equal(8.3f, driver.DrivingSpeed);
         Assert.Equal(319, driver.DrivingStyle);
+        Assert.Equal(Host.PlayerGroup, driver.Group);
+        Assert.Single(driver.Weapons.Held);
+        float[] speeds = { 8.3f, 13.9f, 27.7f, 33.3f, 50.0f };
+        for (int level = 1; level <= 5; level++)
+        {
+            if (level > 1) { Press(Keys.T); }
+            Assert.Contains(level + " / 5", Host.Notifications);
+            Assert.Equal(speeds[level - 1], driver.DrivingSpeed);
+        }
+        Assert.Equal(262444, driver.DrivingStyle);
+        Assert.Contains(" Crazy Mode ", Host.Notifications);
+        Press(Keys.T);
+        Assert.Equal(" Players turn ", Host.Notifications[Host.Notifications.Count - 1]);
+        Assert.Equal(player, car.GetPedOnSeat(-1));
+        Assert.Equal(driver, car.GetPedOnSeat(0));
+    }
+
+    [Fact]
+    public void ResetPlayerTakesTheWheelOnlyWhileDriven()
+    {
+        Press(Keys.W);
+        Assert.Empty(Host.Notifications);
+        Press(Keys.T);
+        Ped driver = car.GetPedOnSeat(-1);
+        Press(Keys.W);
+        Assert.Equal(" Players turn ", Host.Notifications[Host.Notifications.Count - 1]);
+        Assert.Equal(player, car.GetPedOnSeat(-1));
+        Assert.Equal(driver, car.GetPedOnSeat(0));
+        Host.Notifications.Clear();
+        Press(Keys.T);
         Assert.Contains("1 / 5", Host.Notifications);
+    }
+
+    [Fact]
+    public void ChangeSeatGoesRoundTheSeatsOfAnEmptyCar()
+    {
+        Press(Keys.Z, Keys.Z, Keys.Z);
+        Assert.Equal(new[] { "seat 1", "seat 2", "seat 3" }, Host.Notifications);
+        Assert.Equal(player, car.GetPedOnSeat(2));
+        Press(Keys.Z);
+        Assert.Equal("seat 0", Host.Notifications[3]);
+        Assert.Equal(player, car.GetPedOnSeat(-1));
+        player.Task.LeaveVehicle();
+        Press(Keys.Z);
+        Assert.Equal(4, Host.Notifications.Count);
+    }
+
+    [Fact]
+    public void CallGirlsFillsTheFreePassengerSeatsWithArmedCompanions()
+    {
+        Press(Keys.T, Keys.U);
+        Assert.Equal(player, car.GetPedOnSeat(0));
+        foreach (Ped companion in new[] { car.GetPedOnSeat(1), car.GetPedOnSeat(2) })
+        {
+            Assert.Equal(Host.PlayerGroup, companion.Group);
+            Assert.True(companion.NeverLeavesGroup);
+            Assert.Equal(500, companion.Armor);
+            Assert.Equal(500, companion.Health);
+            Assert.Single(companion.Weapons.Held);
+        }
+        player.Task.LeaveVehicle();
+        int entities = Host.Entities.Count;
+        Press(Keys.U);
+        Assert.Equal(entities, Host.Entities.Count);
+    }
+
+    [Fact]
+    public void GoAwayReleasesTheDriverAndTheCompanions()
+    {
+        Press(Keys.T, Keys.U);
+        Ped[] released = { car.GetPedOnSeat(-1), car.GetPedOnSeat(1), car.GetPedOnSeat(2) };
+        Press(Keys.G);
+        Assert.Contains(" bodyguards are now free! ", Host.Notifications);
+        foreach (Ped ped in released)
+        {
+            Assert.False(ped.IsInVehicle());
+            Assert.Equal("WanderAround", ped.CurrentTask);
+            Assert.True(ped.IsNoLongerNeeded);
+            ped.Variation = 0;
+        }
+        Press(Keys.D1);
+        Assert.All(released, ped => Assert.Equal(0, ped.Variation));
+    }
+
+    [Fact]
+    public void ChangePedOpticDrawsNewLooksForTheDriverAndTheCompanions()
+    {
+        Press(Keys.T, Keys.U);
+        Ped[] group = { car.GetPedOnSeat(-1), car.GetPedOnSeat(1), car.GetPedOnSeat(2) };
+        foreach (Ped ped in group)
+        {
+            ped.Variation = 0;
+            ped.Props = 0;
+        }
+        Press(Keys.D1);
+        Assert.All(group, ped => Assert.True(ped.Variation > 0 && ped.Props > 0));
     }
 
     [Fact]
@@ -61,6 +176,8 @@ public class DriverTests
     [Fact]
     public void ChangeDriverModelKeepsTheLevelInUse()
     {
+        Press(Keys.D2);
+        Assert.Equal(player, car.GetPedOnSeat(-1));
         Press(Keys.T, Keys.T, Keys.T, Keys.T);
         Ped old = car.GetPedOnSeat(-1);
         Press(Keys.D2);
@@ -99,5 +216,35 @@ public class DriverTests
         Assert.Equal("DriveWander", companion.CurrentTask);
         Assert.Equal(8.3f, companion.DrivingSpeed);
         Assert.Equal("seat 1", Host.Notifications[Host.Notifications.Count - 1]);
+    }
+
+    [Fact]
+    public void GettingOutWhileDrivenEndsTheLevels()
+    {
+        Press(Keys.T);
+        Ped driver = car.GetPedOnSeat(-1);
+        player.Task.LeaveVehicle();
+        Host.NextFrame();
+        Assert.False(driver.IsInVehicle());
+        Function.Call(Hash.TASK_WARP_PED_INTO_VEHICLE, player, car, -1);
+        Host.Notifications.Clear();
+        Press(Keys.T);
+        Assert.Contains("1 / 5", Host.Notifications);
+    }
+
+    [Fact]
+    public void FramesDropDeadCompanionsAndReleaseLostOnes()
+    {
+        Press(Keys.U);
+        Ped dead = car.GetPedOnSeat(0), far = car.GetPedOnSeat(1), hurt = car.GetPedOnSeat(2);
+        dead.Health = 0;
+        dead.Variation = 0;
+        far.Position = new Vector3(600, 0, 0);
+        hurt.Health = 5;
+        Host.NextFrame();
+        Assert.True(far.IsNoLongerNeeded);
+        Assert.True(hurt.IsNoLongerNeeded);
+        Press(Keys.D1);
+        Assert.Equal(0, dead.Variation);
     }
 }
