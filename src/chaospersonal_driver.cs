@@ -123,11 +123,11 @@ public class chaospersonal_driver : Script
             }
         }
 
-        if (e.KeyCode == reset_player)
+        if (e.KeyCode == reset_player && Game.Player.Character.IsInVehicle())
         {
             Ped backseat = Function.Call<Ped>(Hash.GET_PED_IN_VEHICLE_SEAT, Game.Player.Character.CurrentVehicle, -1);
-            // reset_player only acts while the player sits off the driver seat. In the driver seat
-            // seat_index is -1 and nothing happens.
+            // reset_player only acts while the player sits in a vehicle off the driver seat. In the
+            // driver seat seat_index is -1 and nothing happens.
             if (seat_index > -1)
             {
                 if (Function.Call<bool>(Hash.IS_VEHICLE_SEAT_FREE, Game.Player.Character.CurrentVehicle, -1))
@@ -444,9 +444,9 @@ public class chaospersonal_driver : Script
                 for (int i = 0; i < iPassegierSitze; i++)
                 {
                     Ped passenger = Function.Call<Ped>(Hash.GET_PED_IN_VEHICLE_SEAT, Game.Player.Character.CurrentVehicle, i);
-                    // Any ped in the seat is deleted, whether it was spawned here or not, so every
-                    // passenger seat gets a fresh companion.
-                    if (passenger != null) { passenger.Delete(); }                            //raus mit dir
+                    // Any ped but the player in the seat is deleted, whether it was spawned here or
+                    // not, so every other passenger seat gets a fresh companion.
+                    if (passenger != null && passenger != Game.Player.Character) { passenger.Delete(); }                            //raus mit dir
                     // Checked again after the delete, because a seat the delete could not clear is
                     // left alone.
                     if (Function.Call<bool>(Hash.IS_VEHICLE_SEAT_FREE, Game.Player.Character.CurrentVehicle, i))
@@ -1030,7 +1030,7 @@ public class chaospersonal_driver : Script
         //---------------------------------------------
         //fahrer setzten
         //---------------------------------------------
-        if (e.KeyCode == set_driver)
+        if (e.KeyCode == set_driver && Game.Player.Character.IsInVehicle())
         {
             // Highest passenger seat index, as in change_seat.
             int maxSeats = Function.Call<int>(Hash.GET_VEHICLE_MAX_NUMBER_OF_PASSENGERS, Game.Player.Character.CurrentVehicle)-1;
@@ -1085,11 +1085,11 @@ public class chaospersonal_driver : Script
                     }
                 }
                 // With no free passenger seat, whoever sits in seat 0 is deleted to make room for
-                // the player.
+                // the player, unless the player already sits there.
                 if (seat_index == -1)
                 {
                     backseat = Function.Call<Ped>(Hash.GET_PED_IN_VEHICLE_SEAT, Game.Player.Character.CurrentVehicle, 0);
-                    backseat.Delete();
+                    if (backseat != Game.Player.Character) { backseat.Delete(); }
                     Script.Wait(10);
                     Function.Call(Hash.TASK_WARP_PED_INTO_VEHICLE, Game.Player.Character, vehicle, 0);
                     Script.Wait(10);

@@ -96,8 +96,6 @@ namespace GTA
 
         public override void Delete()
         {
-            // The game never deletes the player's character.
-            if (this == Game.Player.Character) { return; }
             LeaveSeat();
             base.Delete();
         }

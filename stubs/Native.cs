@@ -1,6 +1,6 @@
 // Stand-in for the script hook's native calls (GTA.Native): each native that the script calls
-// does its work on the stand-in world. A native given no entity does nothing and returns its
-// default, as the game does for an invalid handle.
+// does its work on the stand-in world. A native given the handle of no entity does nothing and
+// returns its default, as the game does for an invalid handle.
 using System;
 
 namespace GTA.Native
@@ -27,7 +27,8 @@ namespace GTA.Native
         public static implicit operator InputArgument(int value) { return new InputArgument(value); }
         public static implicit operator InputArgument(float value) { return new InputArgument(value); }
         public static implicit operator InputArgument(bool value) { return new InputArgument(value); }
-        public static implicit operator InputArgument(Entity value) { return new InputArgument(value); }
+        // Like the script hook, this reads the entity's handle, so a null entity throws.
+        public static implicit operator InputArgument(Entity value) { return new InputArgument(value.Handle); }
         public static implicit operator InputArgument(Model value) { return new InputArgument(value); }
 
         internal int Int { get { return Convert.ToInt32(value); } }
@@ -36,11 +37,11 @@ namespace GTA.Native
         internal Model Model { get { return (Model)value; } }
 
         /// <summary>
-        /// The entity itself, or the one whose handle this is.
+        /// The entity whose handle this is.
         /// </summary>
         internal Entity Entity
         {
-            get { return value is int ? Host.Find((int)value) : value as Entity; }
+            get { return Host.Find(Int); }
         }
     }
 

@@ -80,6 +80,9 @@ public class DriverTests
         Assert.Equal(" Players turn ", Host.Notifications[Host.Notifications.Count - 1]);
         Assert.Equal(player, car.GetPedOnSeat(-1));
         Assert.Equal(driver, car.GetPedOnSeat(0));
+        player.Task.LeaveVehicle();
+        Press(Keys.T);
+        Assert.False(player.IsInVehicle());
     }
 
     [Fact]
@@ -96,6 +99,9 @@ public class DriverTests
         Host.Notifications.Clear();
         Press(Keys.T);
         Assert.Contains("1 / 5", Host.Notifications);
+        // On foot, as when W walks forward.
+        player.Task.LeaveVehicle();
+        Press(Keys.W);
     }
 
     [Fact]
@@ -171,6 +177,13 @@ public class DriverTests
         Press(Keys.T);
         Assert.Equal(player, twoSeats.GetPedOnSeat(0));
         Assert.Equal("DriveWander", twoSeats.GetPedOnSeat(-1).CurrentTask);
+        // With no free passenger seat, the player already in seat 0 keeps it.
+        player.Task.LeaveVehicle();
+        Host.NextFrame();
+        Function.Call(Hash.TASK_WARP_PED_INTO_VEHICLE, player, twoSeats, 0);
+        Press(Keys.T);
+        Assert.False(player.IsDeleted);
+        Assert.Equal(player, twoSeats.GetPedOnSeat(0));
     }
 
     [Fact]
