@@ -9,7 +9,6 @@ public class chaospersonal_driver : Script
 {
     Random random_i = new Random();
     private Ped temp_p, temp_p0, temp_p1, temp_p2, temp_p3, temp_p4, temp_p5, temp_p6, temp_p7, temp_p8, temp_p9, temp_p10, temp_p11, temp_p12, temp_p13, temp_p14, temp_p15, temp_p16, temp_p17, temp_p18, temp_p19, temp_p20;
-    Ped p_ped = Game.Player.Character;
     Vehicle vehicle = Game.Player.Character.CurrentVehicle;
     // ped model hashes
     int[] array_ped = { 361513884, 2014052797, 808859815, -945854168, 1250841910, -1106743555, 1146800212, 1546450936, 549978415, 920595805, 1633872967, 664399832, 826475330, -1366884940, -1211756494, 1371553700, 1755064960, 1309468115, 1165780219, 331645324, 793439294, 2111372120, 813893651, 343259175, -2109222095, -1745486195, -1514497514, 429425116, 42647445, 348382215, 51789996, -619494093, -44746786, 1270514905, 587253782, 379310561, -1576494617, -1614285257, -951490775, -614546432, -1420211530, 1096929346, -1452399100, 1055701597, 1767892582, -2018356203, 1846523796, 1544875514, 1426880966, -1661836925, 1446741360, 1520708641, 435429221, -625565461, 933092024, -85696186, -1004861906, 1074457665, 117698822, -1689993, -1360365899, -2126242959, 695248020, 1544875514, 1830688247, -1022036185, -254493138, -568861381, -1358701087, -1080659212, 411185872, 226559113, -566941131, 1943971979, 357551935, 368603149, 1530648845, 1095737979, -96953009, -1230338610, -1768198658, 1573528872, 602513566, 1535236204 };
@@ -40,7 +39,6 @@ public class chaospersonal_driver : Script
     /// passenger seats. change_seat cycles it from -1 up to maxSeats and back to -1.
     /// </summary>
     int seat_index = -1;
-    int window = 0;
 
     public chaospersonal_driver()
     {
@@ -54,9 +52,8 @@ public class chaospersonal_driver : Script
     private void onKeyDown(object sender, KeyEventArgs e)
     {
 
-        // Refreshed on every key press. The field initializers ran when the script was created and
+        // Refreshed on every key press. The field initializer ran when the script was created and
         // may point to a vehicle the player no longer uses.
-        p_ped = Game.Player.Character;
         vehicle = Game.Player.Character.CurrentVehicle;
 
         // The ini is read on the first key press, not at load. key_load turns true only after at
