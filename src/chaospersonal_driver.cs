@@ -389,8 +389,7 @@ public class chaospersonal_driver : Script
                     fahrer.Health = 500;
                 }
                 int tpd = 0;
-                if (the_driver - tpd > 0) { tpd = 1; }
-                else { tpd = 0; }
+                if (the_driver > 0) { tpd = 1; }
                 // Levels 1 to 4 keep the driving-style flag 319. Only index 4 (speed 50.0)
                 // switches to 262444, which is shown as Crazy Mode.
                 if (the_driver - tpd <= 3)
