@@ -27,13 +27,13 @@ public class chaospersonal_driver : Script
     /// Number of set_driver presses since the player last drove, 0 to 5. 0 means no chauffeur level
     /// is active.
     /// </summary>
-    int the_driver = 0;
+    int driver_level = 0;
     Ped fahrer = null;
     /// <summary>
-    /// Cruise speeds for the five driver levels, indexed by the_driver before the increment (0 to
+    /// Cruise speeds for the five driver levels, indexed by driver_level before the increment (0 to
     /// 4). Every reader must keep its index in 0..4, because a sixth entry is never read.
     /// </summary>
-    float[] speed_es = new float[] { 8.3f, 13.9f, 27.7f, 33.3f, 50.0f };
+    float[] speeds = new float[] { 8.3f, 13.9f, 27.7f, 33.3f, 50.0f };
     /// <summary>
     /// Seat the player sits in while someone else drives. -1 is the driver seat, 0 and up are
     /// passenger seats. change_seat cycles it from -1 up to maxSeats and back to -1.
@@ -187,7 +187,7 @@ public class chaospersonal_driver : Script
                 fahrer = null;
                 // The ped pushed off the end of the shift is deleted rather than left untracked.
                 if (actions[21] != null) { actions[21].Delete(); }
-                the_driver = 0;
+                driver_level = 0;
                 UI.Notify(" Players turn ");
             }
         }
@@ -358,7 +358,7 @@ public class chaospersonal_driver : Script
         if (e.KeyCode == change_driver_model)
         {
             // Swapping the driver model needs the player in a vehicle and an existing chauffeur.
-            // The current level (the_driver) is kept and reapplied to the new ped.
+            // The current level (driver_level) is kept and reapplied to the new ped.
             if (Game.Player.Character.IsInVehicle() && fahrer != null)
             {
                 // The old ped is deleted before the new one is created, so the driver seat is free
@@ -388,31 +388,32 @@ public class chaospersonal_driver : Script
                     fahrer.MaxHealth = 500;
                     fahrer.Health = 500;
                 }
-                int tpd = 0;
-                if (the_driver > 0) { tpd = 1; }
+                int level_offset = 0;
+                if (driver_level > 0) { level_offset = 1; }
                 // Levels 1 to 4 keep the driving-style flag 319. Only index 4 (speed 50.0)
                 // switches to 262444, which is shown as Crazy Mode.
-                if (the_driver - tpd <= 3)
+                if (driver_level - level_offset <= 3)
                 {
-                    // the_driver was already raised after the last set_driver press, so the_driver
-                    // - tpd is the index of the level now in use. After the first press the_driver
-                    // is 1, and speed_es[0] = 8.3 is picked again. At 0 it stays at index 0.
-                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver - tpd], 319);
+                    // driver_level was already raised after the last set_driver press, so
+                    // driver_level - level_offset is the index of the level now in use. After the
+                    // first press driver_level is 1, and speeds[0] = 8.3 is picked again. At 0 it
+                    // stays at index 0.
+                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speeds[driver_level - level_offset], 319);
                 }
                 else
                 {
-                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver - tpd], 262444);
+                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speeds[driver_level - level_offset], 262444);
                     UI.Notify(" Crazy Mode ");
                 }
                 Function.Call(Hash.SET_DRIVER_ABILITY, fahrer, 1.0f);
                 // Aggressiveness grows with speed as speed / 100 * 2. Level 1 gives 8.3 / 100 * 2
                 // = 0.166, and level 5 gives 50.0 / 100 * 2 = 1.0, so the highest speed maps to
                 // exactly 1.0.
-                Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, fahrer, speed_es[the_driver - tpd] / 100 * 2);
-                Function.Call(Hash.SET_DRIVE_TASK_CRUISE_SPEED, fahrer, speed_es[the_driver - tpd]);
+                Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, fahrer, speeds[driver_level - level_offset] / 100 * 2);
+                Function.Call(Hash.SET_DRIVE_TASK_CRUISE_SPEED, fahrer, speeds[driver_level - level_offset]);
                 // The cap is twice the cruise speed, for example 27.7 cruise gives a 55.4 cap, so
                 // the driver can speed up past the set level.
-                Function.Call(Hash.SET_DRIVE_TASK_MAX_CRUISE_SPEED, fahrer, speed_es[the_driver - tpd] * 2);
+                Function.Call(Hash.SET_DRIVE_TASK_MAX_CRUISE_SPEED, fahrer, speeds[driver_level - level_offset] * 2);
                 int playerGroupId = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player.Character.Handle);   // playergroup holen
                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, fahrer.Handle, playerGroupId);   //zum Team hinzufügen
                 fahrer.Weapons.Give(WeaponHash.AssaultRifle, 1000, true, true);
@@ -782,7 +783,7 @@ public class chaospersonal_driver : Script
             temp_p18 = null;
             temp_p19 = null;
             temp_p20 = null;
-            the_driver = 0;
+            driver_level = 0;
             UI.Notify(" bodyguards are now free! ");
         }
         if (e.KeyCode == change_seat && Game.Player.Character.IsInVehicle())
@@ -973,21 +974,21 @@ public class chaospersonal_driver : Script
                                 fahrer.Task.ClearAll();
                                 Script.Wait(10);
                                 // Same level index as in change_driver_model: one less than
-                                // the_driver once a level is active.
-                                int tpd = 0;
-                                if (the_driver > 0) { tpd = 1; }
-                                if (the_driver - tpd <= 3)
+                                // driver_level once a level is active.
+                                int level_offset = 0;
+                                if (driver_level > 0) { level_offset = 1; }
+                                if (driver_level - level_offset <= 3)
                                 {
-                                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver-tpd], 319);
+                                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speeds[driver_level-level_offset], 319);
                                 }
                                 else
                                 {
-                                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver-tpd], 262444);
+                                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speeds[driver_level-level_offset], 262444);
                                 }
                                 Function.Call(Hash.SET_DRIVER_ABILITY, fahrer, 1.0f);
-                                Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, fahrer, speed_es[the_driver-tpd] / 100 * 2);
-                                Function.Call(Hash.SET_DRIVE_TASK_CRUISE_SPEED, fahrer, speed_es[the_driver-tpd]);
-                                Function.Call(Hash.SET_DRIVE_TASK_MAX_CRUISE_SPEED, fahrer, speed_es[the_driver-tpd] * 2);
+                                Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, fahrer, speeds[driver_level-level_offset] / 100 * 2);
+                                Function.Call(Hash.SET_DRIVE_TASK_CRUISE_SPEED, fahrer, speeds[driver_level-level_offset]);
+                                Function.Call(Hash.SET_DRIVE_TASK_MAX_CRUISE_SPEED, fahrer, speeds[driver_level-level_offset] * 2);
                                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, fahrer.Handle, playerGroupId);   //zum Team hinzufügen
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, fahrer.Handle, true); // verlässt die Gruppe nicht
                             }
@@ -1031,9 +1032,9 @@ public class chaospersonal_driver : Script
             // Highest passenger seat index, as in change_seat.
             int maxSeats = Function.Call<int>(Hash.GET_VEHICLE_MAX_NUMBER_OF_PASSENGERS, Game.Player.Character.CurrentVehicle)-1;
             Ped backseat = Function.Call<Ped>(Hash.GET_PED_IN_VEHICLE_SEAT, Game.Player.Character.CurrentVehicle, -1);            
-            // the_driver == 5 means all five levels have been used. This press returns the player
+            // driver_level == 5 means all five levels have been used. This press returns the player
             // to the driver seat and resets the level to 0.
-            if(the_driver == 5)
+            if(driver_level == 5)
             {
                 if (Function.Call<bool>(Hash.IS_VEHICLE_SEAT_FREE, Game.Player.Character.CurrentVehicle, -1) && seat_index > -1)
                 {
@@ -1053,7 +1054,7 @@ public class chaospersonal_driver : Script
                     seat_index = -1;
                     Script.Wait(10);
                 }
-                the_driver = 0;
+                driver_level = 0;
                 UI.Notify(" Players turn ");
             }
             else
@@ -1125,28 +1126,28 @@ public class chaospersonal_driver : Script
                     }
                 }
 
-                // the_driver is not raised yet at this point, so it is the index of the new level
+                // driver_level is not raised yet at this point, so it is the index of the new level
                 // (0..4).
-                if (the_driver <= 3)
+                if (driver_level <= 3)
                 {
-                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver], 319);
+                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speeds[driver_level], 319);
                 }
                 else
                 {
-                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speed_es[the_driver], 262444);
+                    Function.Call(Hash.TASK_VEHICLE_DRIVE_WANDER, fahrer, Game.Player.Character.CurrentVehicle, speeds[driver_level], 262444);
                     UI.Notify(" Crazy Mode ");
                 }
                 Function.Call(Hash.SET_DRIVER_ABILITY, fahrer, 1.0f);
-                Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, fahrer, speed_es[the_driver] / 100 * 2);
-                Function.Call(Hash.SET_DRIVE_TASK_CRUISE_SPEED, fahrer, speed_es[the_driver]);
-                Function.Call(Hash.SET_DRIVE_TASK_MAX_CRUISE_SPEED, fahrer, speed_es[the_driver] * 2);
-                // The level is announced as the_driver + 1 before the increment. The first press
-                // shows "1 / 5" and drives at speed_es[0].
-                UI.Notify((the_driver+1) + " / 5");
-                // After this line the_driver counts the presses already made, 1 to 5. The sixth
+                Function.Call(Hash.SET_DRIVER_AGGRESSIVENESS, fahrer, speeds[driver_level] / 100 * 2);
+                Function.Call(Hash.SET_DRIVE_TASK_CRUISE_SPEED, fahrer, speeds[driver_level]);
+                Function.Call(Hash.SET_DRIVE_TASK_MAX_CRUISE_SPEED, fahrer, speeds[driver_level] * 2);
+                // The level is announced as driver_level + 1 before the increment. The first press
+                // shows "1 / 5" and drives at speeds[0].
+                UI.Notify((driver_level+1) + " / 5");
+                // After this line driver_level counts the presses already made, 1 to 5. The sixth
                 // press finds 5 in the branch above and hands the wheel back instead of indexing
-                // past speed_es.
-                the_driver = the_driver + 1;
+                // past speeds.
+                driver_level = driver_level + 1;
                 int playerGroupId = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player.Character.Handle);   // playergroup holen
                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, fahrer.Handle, playerGroupId);   //zum Team hinzufügen
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, fahrer.Handle, true); // verlässt die Gruppe nicht
@@ -1319,13 +1320,13 @@ public class chaospersonal_driver : Script
             temp_p20 = actions[20];
             fahrer = null;
             if(actions[21] != null) { actions[21].Delete(); }
-            the_driver = 0;
+            driver_level = 0;
             seat_index = -1;
         }
         // Leaving the vehicle always ends the chauffeur levels, even without a tracked driver.
-        if (!Game.Player.Character.IsInVehicle() && the_driver > 0)
+        if (!Game.Player.Character.IsInVehicle() && driver_level > 0)
         {
-            the_driver = 0;
+            driver_level = 0;
             seat_index = -1;
         }
         // Dead peds are dropped from tracking so key actions skip them.
